@@ -1,0 +1,26 @@
+internal static class XorCipher
+{
+    public static byte[] Transform(byte[] key, byte[] data)
+    {
+        byte seed = key[1];
+        int length = data.Length;
+        byte previous = (byte) ((length + 11) ^ (seed + 7));
+        uint state = ((uint) key[0]) | (((uint) key[2]) << 8);
+        state += ((uint) previous) << 3;
+        ushort bits = 0;
+        for (int i = 0; i < length; i++)
+        {
+            if ((i & 1) == 0)
+            {
+                state = (state * 0x343fdu) + 0x269ec3u;
+                bits = (ushort) (state >> 0x10);
+            }
+            byte mask = (byte) bits;
+            bits = (ushort) (bits >> 8);
+            byte current = data[i];
+            data[i] = (byte) (current ^ seed ^ ((previous + 3) ^ mask));
+            previous = current;
+        }
+        return data;
+    }
+}
