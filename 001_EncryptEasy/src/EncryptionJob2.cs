@@ -149,13 +149,13 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
             encryptSteps = 1;
             decryptSteps = 2;
 
-            if (state.mf())
+            if (state.UseCompression())
                 encryptSteps++;
 
-            if (state.mb() && !state.mc())
+            if (state.MakeSfx() && !state.AllInOne())
                 encryptSteps++;
 
-            if (state.mh())
+            if (state.DeleteSourceAfterDecrypt())
                 decryptSteps++;
 
             Cancel();
@@ -166,7 +166,7 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
                     totalSteps = encryptPaths.Count * encryptSteps;
                     EncryptAll();
 
-                    if (state.mg())
+                    if (state.DeleteSourceAfterEncrypt())
                         DeleteEmptyDirectories();
 
                     break;
@@ -175,7 +175,7 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
                     totalSteps = decryptPaths.Count * decryptSteps;
                     DecryptAll();
 
-                    if (state.mh())
+                    if (state.DeleteSourceAfterDecrypt())
                         DeleteEmptyDirectories();
 
                     break;
@@ -187,7 +187,7 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
                     Cancel();
                     DecryptAll();
 
-                    if (state.mh() || state.mg())
+                    if (state.DeleteSourceAfterDecrypt() || state.DeleteSourceAfterEncrypt())
                         DeleteEmptyDirectories();
 
                     break;
@@ -204,7 +204,7 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
             // Log exception
             try
             {
-                DiagnosticLog.kd.ga(exception);
+                DiagnosticLog.ErrorHandler.WriteError(exception);
             }
             catch { }
 
@@ -218,6 +218,14 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
     // -----------------------------------------
 
     #region Private
+
+    /// <summary>
+    /// Progress in percent of the given steps.
+    /// </summary>
+    private static Int32 bh(Int32 step, Int32 total)
+    {
+        return total <= 0 ? 0 : Math.Min(100, step * 100 / total);
+    }
 
     /// <summary>
     /// Checks the given paths for the correct extension and places them in seperate lists.
@@ -333,7 +341,7 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
     {
         String key = StringTable.lf(1641061916);
 
-        return ComputeHash(FileEncryption.EncryptString(EncryptionProvider.Rijndael, key, text));
+        return ComputeHash(Encryptor.EncryptString(EncryptionProvider.Rijndael, key, text));
     }
 
     /// <summary>
@@ -343,7 +351,7 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
     /// <param name="destination">Destination path</param>
     private void EncryptFile(String source, String destination)
     {
-        FileEncryption.EncryptFile(state.ne(), password, source, destination);
+        Encryptor.EncryptFile(state.Algorithm(), password, source, destination);
     }
 
     /// <summary>
@@ -356,7 +364,7 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
     {
         using (FileStream stream = new FileStream(source, FileMode.OpenOrCreate, FileAccess.Write)) { }
 
-        if (!FileEncryption.DecryptFile(provider, password, source, destination))
+        if (!Encryptor.DecryptFile(provider, password, source, destination))
         {
             Boolean released = false;
 
@@ -410,11 +418,11 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
             {
                 // Gather information
                 if (report == null)
-                    report = new ProgressReport(bh(currentStep, totalSteps), encryptPaths[index], OperationResult.OK, state.ne(), CommandLineActions.Encrypt);
+                    report = new ProgressReport(bh(currentStep, totalSteps), encryptPaths[index], OperationResult.OK, state.Algorithm(), CommandLineActions.Encrypt);
                 else
                 {
-                    report.kl(bh(currentStep, totalSteps));
-                    report.kl(encryptPaths[index]);
+                    report.Id(bh(currentStep, totalSteps));
+                    report.Label(encryptPaths[index]);
                 }
 
                 // Update status
@@ -432,7 +440,7 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
                 targetDirectory = Environment.CurrentDirectory + Path.DirectorySeparatorChar;
 
                 // Create required directories
-                if (state.mb())
+                if (state.MakeSfx())
                 {
                     for (Int32 part = 0; part < parts.Length - 1; part++)
                     {
@@ -447,11 +455,11 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
                 using (FileStream stream = new FileStream(encryptPaths[index], FileMode.Open, FileAccess.Read, FileShare.Read)) { }
 
                 // Compress file (if necessary)
-                if (state.mf())
+                if (state.UseCompression())
                 {
                     if (progressHandler != null)
                     {
-                        report.kp(CommandLineActions.Encrypt_2);
+                        report.Action(CommandLineActions.Encrypt_2);
                         progressHandler(this, report);
                     }
 
@@ -459,13 +467,13 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
 
                     sourcePath = targetDirectory + Path.GetFileName(encryptPaths[index]) + StringTable.lf(1641061971);
 
-                    FileEncryption.CompressFile(CompressionType.Zip, encryptPaths[index], sourcePath);
+                    Encryptor.CompressFile(CompressionType.Zip, encryptPaths[index], sourcePath);
 
                     currentStep++;
                     if (progressHandler != null)
                     {
-                        report.kp(CommandLineActions.Encrypt);
-                        report.kl(bh(currentStep, totalSteps));
+                        report.Action(CommandLineActions.Encrypt);
+                        report.Id(bh(currentStep, totalSteps));
                         progressHandler(this, report);
                     }
                 }
@@ -473,9 +481,9 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
                     sourcePath = encryptPaths[index];
 
                 // Set encrypted file destination
-                if (state.mb())
+                if (state.MakeSfx())
                 {
-                    if (state.mf())
+                    if (state.UseCompression())
                         encryptedPath = targetDirectory + Path.GetFileNameWithoutExtension(sourcePath) + StringTable.lf(1641061910);
                     else
                         encryptedPath = targetDirectory + Path.GetFileName(sourcePath) + StringTable.lf(1641061910);
@@ -497,31 +505,31 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
                     throw new Exception(StringTable.lf(1641061976) + encryptPaths[index]);
 
                 // Delete compressed file
-                if (state.mf() && System.IO.File.Exists(sourcePath))
+                if (state.UseCompression() && System.IO.File.Exists(sourcePath))
                     System.IO.File.Delete(sourcePath);
 
                 currentStep++;
                 if (progressHandler != null)
                 {
-                    report.kl(bh(currentStep, totalSteps));
+                    report.Id(bh(currentStep, totalSteps));
                     progressHandler(this, report);
                 }
 
                 // Write password checksum, the encryption provider, and compression state to encrypted file
-                WriteTrailer(encryptedPath, state.ne(), state.mf(), password);
+                WriteTrailer(encryptedPath, state.Algorithm(), state.UseCompression(), password);
 
                 encryptedFiles.Add(encryptedPath);
 
                 // Move encrypted file to common destination
-                if (state.mb() && !state.mc())
+                if (state.MakeSfx() && !state.AllInOne())
                 {
                     if (progressHandler != null)
                     {
-                        report.kl(bh(currentStep, totalSteps));
+                        report.Id(bh(currentStep, totalSteps));
                         progressHandler(this, report);
                     }
 
-                    if (MoveToArchive(targetDirectory, state.mg() && Directories.Contains(rootDirectory) ? Path.GetDirectoryName(rootDirectory) : Path.GetDirectoryName(encryptPaths[index]), ref report) != 0)
+                    if (MoveToArchive(targetDirectory, state.DeleteSourceAfterEncrypt() && Directories.Contains(rootDirectory) ? Path.GetDirectoryName(rootDirectory) : Path.GetDirectoryName(encryptPaths[index]), ref report) != 0)
                         throw new Exception(StringTable.lf(1641062008));
 
                     if (System.IO.File.Exists(encryptedPath))
@@ -530,15 +538,15 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
                     currentStep++;
                     if (progressHandler != null)
                     {
-                        report.kl(bh(currentStep, totalSteps));
+                        report.Id(bh(currentStep, totalSteps));
                         progressHandler(this, report);
                     }
                 }
 
                 Cancel();
 
-                if (state.mg() && (!state.mb() || !state.mc()))
-                    FileEncryption.SecureFileErase(encryptPaths[index]);
+                if (state.DeleteSourceAfterEncrypt() && (!state.MakeSfx() || !state.AllInOne()))
+                    Encryptor.SecureFileErase(encryptPaths[index]);
                 else
                     pendingOriginals.Add(encryptPaths[index]);
             }
@@ -565,24 +573,24 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
                 if (progressHandler != null)
                 {
                     if (exception is IOException)
-                        report.kl(OperationResult.CanNotAccessFile);
+                        report.Parent(OperationResult.CanNotAccessFile);
                     else
-                        report.kl(OperationResult.UnknownError);
+                        report.Parent(OperationResult.UnknownError);
 
-                    report.kl(bh(currentStep, totalSteps));
-                    report.kp(exception.Message);
+                    report.Id(bh(currentStep, totalSteps));
+                    report.Password(exception.Message);
 
                     progressHandler(this, report);
 
                     // Reset result
-                    report.kl(OperationResult.OK);
+                    report.Parent(OperationResult.OK);
                 }
 
                 if (exception is IOException)
                 {
                     if (!ignoreErrors)
                     {
-                        DialogResult answer = ErrorDialog.kx(ResourceStrings2.GetText02().Replace(StringTable.lf(1641062035), exception.Message));
+                        DialogResult answer = ErrorDialog.ShowMessage(ResourceStrings2.GetText02().Replace(StringTable.lf(1641062035), exception.Message));
 
                         ignoreErrors = (answer == DialogResult.Ignore);
 
@@ -598,20 +606,20 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
         // Move all encrypted again (that aren't deleted or moved)
         Cancel();
 
-        if (state.mb() && encryptedFiles.Count > 0 && state.mc())
+        if (state.MakeSfx() && encryptedFiles.Count > 0 && state.AllInOne())
         {
-            report.kl(0);
+            report.Id(0);
 
-            if (MoveToArchive(Environment.CurrentDirectory + Path.DirectorySeparatorChar, state.mg() && Directories.Contains(rootDirectory) ? Path.GetDirectoryName(rootDirectory) : rootDirectory, ref report) != 0)
+            if (MoveToArchive(Environment.CurrentDirectory + Path.DirectorySeparatorChar, state.DeleteSourceAfterEncrypt() && Directories.Contains(rootDirectory) ? Path.GetDirectoryName(rootDirectory) : rootDirectory, ref report) != 0)
                 throw new Exception(StringTable.lf(1641062008));
 
             // Delete original (if set)
-            if (state.mg())
+            if (state.DeleteSourceAfterEncrypt())
                 for (Int32 index = 0; index < pendingOriginals.Count; index++)
                 {
                     Cancel();
 
-                    FileEncryption.SecureFileErase(pendingOriginals[index]);
+                    Encryptor.SecureFileErase(pendingOriginals[index]);
                 }
         }
     }
@@ -681,9 +689,9 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
                     report = new ProgressReport(bh(currentStep, totalSteps), decryptPaths[index], OperationResult.OK, provider, CommandLineActions.Decrypt);
                 else
                 {
-                    report.kl(bh(currentStep, totalSteps));
-                    report.kl(decryptPaths[index]);
-                    report.kp(provider);
+                    report.Id(bh(currentStep, totalSteps));
+                    report.Label(decryptPaths[index]);
+                    report.Provider(provider);
                 }
 
                 // Get encryption provider and compression state
@@ -719,21 +727,21 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
                             DecryptFile(sourcePath, compressedPath, provider);
 
                             currentStep++;
-                            report.kl(bh(currentStep, totalSteps));
-                            report.kp(CommandLineActions.Decrypt_2);
+                            report.Id(bh(currentStep, totalSteps));
+                            report.Action(CommandLineActions.Decrypt_2);
 
                             if (progressHandler != null)
                                 progressHandler(this, report);
 
                             Cancel();
 
-                            FileEncryption.DecompressFile(CompressionType.Zip, compressedPath, destination);
+                            Encryptor.DecompressFile(CompressionType.Zip, compressedPath, destination);
 
                             currentStep++;
                             if (progressHandler != null)
                             {
-                                report.kp(CommandLineActions.Decrypt);
-                                report.kl(bh(currentStep, totalSteps));
+                                report.Action(CommandLineActions.Decrypt);
+                                report.Id(bh(currentStep, totalSteps));
                                 progressHandler(this, report);
                             }
                         }
@@ -742,7 +750,7 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
                             DecryptFile(sourcePath, destination, provider);
 
                             currentStep += 2;
-                            report.kl(bh(currentStep, totalSteps));
+                            report.Id(bh(currentStep, totalSteps));
 
                             if (progressHandler != null)
                                 progressHandler(this, report);
@@ -771,14 +779,14 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
 
                 Cancel();
 
-                if (state.mh())
+                if (state.DeleteSourceAfterDecrypt())
                 {
-                    FileEncryption.SecureFileErase(decryptPaths[index]);
+                    Encryptor.SecureFileErase(decryptPaths[index]);
 
                     currentStep++;
                     if (progressHandler != null)
                     {
-                        report.kl(bh(currentStep, totalSteps));
+                        report.Id(bh(currentStep, totalSteps));
                         progressHandler(this, report);
                     }
                 }
@@ -795,16 +803,16 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
                 if (progressHandler != null)
                 {
                     if (exception is FileAccessException)
-                        report.kl(OperationResult.InvalidPassword);
+                        report.Parent(OperationResult.InvalidPassword);
                     else if (exception is IOException)
-                        report.kl(OperationResult.CanNotAccessFile);
+                        report.Parent(OperationResult.CanNotAccessFile);
                     else if (exception is UnauthorizedAccessException)
-                        report.kl(OperationResult.UnauthorizedFileAccess);
+                        report.Parent(OperationResult.UnauthorizedFileAccess);
                     else
-                        report.kl(OperationResult.UnknownError);
+                        report.Parent(OperationResult.UnknownError);
 
-                    report.kl(bh(currentStep, totalSteps));
-                    report.kp(exception.Message);
+                    report.Id(bh(currentStep, totalSteps));
+                    report.Password(exception.Message);
 
                     progressHandler(this, report);
                 }
@@ -820,7 +828,7 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
                     {
                         Cancel();
 
-                        answer = ErrorDialog.kx(ResourceStrings2.GetText08());
+                        answer = ErrorDialog.ShowMessage(ResourceStrings2.GetText08());
                     }
                     catch (FileShredException) { }
 
@@ -837,7 +845,7 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
                     if (ignoreAccessErrors)
                         continue;
 
-                    answer = ErrorDialog.kx(ResourceStrings2.GetText02().Replace(StringTable.lf(1641062035), exception.Message));
+                    answer = ErrorDialog.ShowMessage(ResourceStrings2.GetText02().Replace(StringTable.lf(1641062035), exception.Message));
 
                     ignoreAccessErrors = (answer == DialogResult.Ignore);
 
@@ -907,8 +915,8 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
 
         if (progressHandler != null)
         {
-            report.kp(CommandLineActions.Move_2);
-            report.kl(archive);
+            report.Action(CommandLineActions.Move_2);
+            report.Label(archive);
 
             progressHandler(this, report);
         }
@@ -1006,14 +1014,14 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
             {
                 try
                 {
-                    FileEncryption.SecureDirectoryErase(s, StringTable.lf(1641061880), SearchOption.AllDirectories);
+                    Encryptor.SecureDirectoryErase(s, StringTable.lf(1641061880), SearchOption.AllDirectories);
                 }
                 catch
                 {
                     if (progressHandler != null)
                     {
                         ProgressReport report = new ProgressReport(0, s, OperationResult.CanNotDeleteDirectory, EncryptionProvider.Rijndael, CommandLineActions.Delete_Directory);
-                        report.kp(ResourceStrings2.GetText04().Replace(StringTable.lf(1641062392), s));
+                        report.Password(ResourceStrings2.GetText04().Replace(StringTable.lf(1641062392), s));
 
                         progressHandler(this, report);
                     }

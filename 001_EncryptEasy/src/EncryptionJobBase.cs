@@ -34,6 +34,27 @@ public abstract class EncryptionJobBase
 		Encryptor = new Encryption(LocalizedStrings.GetSecondaryText(), LocalizedStrings.GetPrimaryText());
 	}
 
+	/// <summary>
+	/// Ends the run with FileShredException once Cancel(true) has been called.
+	/// </summary>
+	protected void Cancel()
+	{
+		if (cancelState.Cancelled)
+		{
+			throw new FileShredException();
+		}
+	}
+
+	public void Cancel(bool cancelled)
+	{
+		cancelState.Cancelled = cancelled;
+	}
+
+	public string GetResultMessage(OperationResult result)
+	{
+		return result.ToString();
+	}
+
 	private sealed class CancelState
 	{
 		public bool Cancelled;

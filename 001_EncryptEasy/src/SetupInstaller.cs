@@ -31,7 +31,7 @@ public sealed partial class SetupInstaller : Installer
 	protected override void OnAfterInstall(IDictionary savedState)
 	{
 		base.OnAfterInstall(savedState);
-		MessageWindow.Show(StringTable.Get(1641056846), StringTable.Get(1641057162), MessageBoxButtons.OK);
+		MessageBox.Show(StringTable.Get(1641056846), StringTable.Get(1641057162), MessageBoxButtons.OK);
 	}
 
 	public override void Install(IDictionary stateSaver)
@@ -57,7 +57,7 @@ public sealed partial class SetupInstaller : Installer
 		catch (Exception ex)
 		{
 			Exception error = new Exception(StringTable.Get(1641057354) + ex.Message, ex);
-			LogError(error);
+			new ErrorLog().WriteError(error);
 			throw error;
 		}
 	}

@@ -124,4 +124,14 @@ internal static class StringTable
         }
         return text;
     }
+
+    public static string Get(int id)
+    {
+        return GetString(id);
+    }
+
+    public static string lf(int id)
+    {
+        return GetString(id);
+    }
 }

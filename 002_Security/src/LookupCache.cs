@@ -18,4 +18,12 @@ static partial class LookupCache
     private static bool initialized;
 
     private static byte[] keyBytes;
+
+    /// <summary>
+    /// The same lookup as StringTable's.
+    /// </summary>
+    public static string i(int id)
+    {
+        return StringTable.GetString(id);
+    }
 }
