@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Reflection;
 using System.Runtime.Serialization;
 using EncryptEasy.Common;
 using EncryptEasy.UI;
@@ -34,6 +35,7 @@ static class Tests
         Run("password checksum", PasswordChecksum);
         Run("path shortening", PathShortening);
         Run("shell menu record", ShellMenuRecord);
+        Run("shred job", ShredJob);
         Console.WriteLine(passed + " passed, " + failed + " failed");
         return failed == 0 ? 0 : 1;
     }
@@ -96,5 +98,28 @@ static class Tests
         ShellMenuDataRec record = new ShellMenuDataRec();
         ShellMenuDataManager.Load(ref record);
         Check("show", record.Action == CommandLineActions.Show && string.Join(",", record.InputFiles.ToArray()) == "a,b");
+    }
+
+    // The progress window's job, given the paths as ProgressForm lists them (contents before their
+    // folder): every file is erased, every folder removed, and each item reported with its result.
+    // It is built without its constructor, whose licence-data lookup needs the hidden table.
+    static void ShredJob()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        Directory.CreateDirectory(Path.Combine(folder, "inner"));
+        File.WriteAllText(Path.Combine(folder, "inner", "a.txt"), "alpha");
+        File.WriteAllText(Path.Combine(folder, "b.txt"), "beta");
+        EncryptionJob job = (EncryptionJob)FormatterServices.GetUninitializedObject(typeof(EncryptionJob));
+        typeof(EncryptionJobBase).GetField("Encryptor", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(job, new Encryption());
+        job.Paths = new List<string> { Path.Combine(folder, "inner", "a.txt"), Path.Combine(folder, "inner"),
+            Path.Combine(folder, "missing.txt"), Path.Combine(folder, "b.txt"), folder };
+        List<ItemDetails> reports = new List<ItemDetails>();
+        bool finished = false;
+        job.AddProgress(delegate(EncryptionJobBase sender, ItemDetails details) { reports.Add(details); });
+        job.AddFinished(delegate { finished = true; });
+        job.Run();
+        Check("removed", !Directory.Exists(folder));
+        Check("reported", finished && reports.Count == 5 && reports[4].Id() == 100 && reports[0].Parent() == OperationResult.OK
+            && reports[2].Parent() == OperationResult.CanNotAccessFileShred && reports[4].Parent() == OperationResult.OK);
     }
 }

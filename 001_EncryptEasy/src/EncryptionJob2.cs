@@ -795,7 +795,7 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
             }
             catch (Exception exception)
             {
-                currentStep = (index + 1) * encryptSteps;
+                currentStep = (index + 1) * decryptSteps;
 
                 if (trailerRemoved)
                     WriteTrailer(sourcePath, provider, compressed, password);
