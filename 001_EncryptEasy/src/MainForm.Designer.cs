@@ -124,7 +124,7 @@ public sealed partial class MainForm
 		groupBox3.Controls.AddRange(new Control[] { radioButton3, radioButton4 });
 		tabPage2.Text = "Options";
 		tabPage2.Controls.AddRange(new Control[] { groupBox1, checkBox3, groupBox2, groupBox3 });
-		// Archive page: each radio pair sits on its own panel so that the pairs are independent
+		// Archive page: the second radio pair sits on panel so that the two pairs are independent
 		label6.Location = new Point(8, 18);
 		label6.Size = new Size(150, 20);
 		label6.Text = "Pack into an archive:";
@@ -134,13 +134,10 @@ public sealed partial class MainForm
 		radioButton6.Location = new Point(230, 16);
 		radioButton6.Size = new Size(60, 20);
 		radioButton6.Text = "No";
-		label7.Location = new Point(8, 44);
 		label7.Size = new Size(150, 20);
 		label7.Text = "One archive for all:";
-		radioButton7.Location = new Point(160, 42);
 		radioButton7.Size = new Size(60, 20);
 		radioButton7.Text = "Yes";
-		radioButton8.Location = new Point(230, 42);
 		radioButton8.Size = new Size(60, 20);
 		radioButton8.Text = "No";
 		groupBox4.Location = new Point(6, 4);
