@@ -25,11 +25,10 @@ namespace ShellMenuData
             string[] args = Environment.GetCommandLineArgs();
             record.Action = CommandLineActions.None;
             record.InputFiles = new List<string>();
-            CommandLineActions action;
-            if (args.Length > 1 && Enum.TryParse(args[1], true, out action) &&
-                (action == CommandLineActions.EncryptDialog || action == CommandLineActions.DecryptDialog || action == CommandLineActions.Show))
+            if (args.Length > 1 && (args[1] == CommandLineActions.EncryptDialog.ToString() ||
+                args[1] == CommandLineActions.DecryptDialog.ToString() || args[1] == CommandLineActions.Show.ToString()))
             {
-                record.Action = action;
+                record.Action = (CommandLineActions)Enum.Parse(typeof(CommandLineActions), args[1]);
                 for (int i = 2; i < args.Length; i++)
                     record.InputFiles.Add(args[i]);
             }
