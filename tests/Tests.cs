@@ -36,6 +36,7 @@ static class Tests
         Run("path shortening", PathShortening);
         Run("shell menu record", ShellMenuRecord);
         Run("shred job", ShredJob);
+        Run("wizard folder", WizardFolder);
         Console.WriteLine(passed + " passed, " + failed + " failed");
         return failed == 0 ? 0 : 1;
     }
@@ -121,5 +122,13 @@ static class Tests
         Check("removed", !Directory.Exists(folder));
         Check("reported", finished && reports.Count == 5 && reports[4].Id() == 100 && reports[0].Parent() == OperationResult.OK
             && reports[2].Parent() == OperationResult.CanNotAccessFileShred && reports[4].Parent() == OperationResult.OK);
+    }
+
+    // The decrypt wizard's folder page: until a folder is chosen its path is empty, so the wizard
+    // asks for one instead of taking the box's text as the output folder.
+    static void WizardFolder()
+    {
+        using (FolderPicker picker = new FolderPicker())
+            Check("no folder yet", picker.GetPath() == string.Empty);
     }
 }

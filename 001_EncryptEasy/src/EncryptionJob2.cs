@@ -636,6 +636,9 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
         // Prepare some variables
         ProgressReport report = null;
 
+        // Steps already taken by the encryption before (auto mode)
+        Int32 firstStep = currentStep;
+
         Boolean ignorePasswordErrors = false; // Error for all files answer
         Boolean ignoreAccessErrors = false; // Error for all files answer 2
 
@@ -706,13 +709,20 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
                 String question = ResourceStrings2.GetText06().Replace(StringTable.lf(1641062031), Path.GetFileName(destination));
 
                 Boolean exists = System.IO.File.Exists(destination);
+                Boolean overwrite = !exists || MessageBox.Show(question, StringTable.lf(1641062072), MessageBoxButtons.YesNo) != DialogResult.No;
 
-                if (!exists || MessageBox.Show(question, StringTable.lf(1641062072), MessageBoxButtons.YesNo) != DialogResult.No)
+                if (overwrite)
                 {
+                    // Copy of the existing destination, put back if decrypting fails
+                    String backup = null;
+
                     try
                     {
                         if (exists)
                         {
+                            backup = Path.GetTempFileName();
+                            System.IO.File.Copy(destination, backup, true);
+
                             using (FileStream stream = new FileStream(destination, FileMode.Open, FileAccess.Write, FileShare.Write))
                                 stream.SetLength(0);
                         }
@@ -772,14 +782,21 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
                                 catch { }
                             }
                         }
+                        else if (backup != null)
+                            System.IO.File.Copy(backup, destination, true);
 
                         throw innerException;
+                    }
+                    finally
+                    {
+                        if (backup != null)
+                            System.IO.File.Delete(backup);
                     }
                 }
 
                 Cancel();
 
-                if (state.DeleteSourceAfterDecrypt())
+                if (overwrite && state.DeleteSourceAfterDecrypt())
                 {
                     Encryptor.SecureFileErase(decryptPaths[index]);
 
@@ -795,7 +812,7 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
             }
             catch (Exception exception)
             {
-                currentStep = (index + 1) * decryptSteps;
+                currentStep = firstStep + (index + 1) * decryptSteps;
 
                 if (trailerRemoved)
                     WriteTrailer(sourcePath, provider, compressed, password);
@@ -944,7 +961,11 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
             }
         }
 
-        return process.ExitCode;
+        Int32 exitCode = process.ExitCode;
+
+        process.Dispose();
+
+        return exitCode;
     }
 
     /// <summary>

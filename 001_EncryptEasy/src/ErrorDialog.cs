@@ -52,6 +52,7 @@ public sealed class ErrorDialog : Form
             if (maxHeight < size.Height)
                 maxHeight = (int)Math.Ceiling(size.Height);
         }
+        gr.Dispose();
 
         int totalHeight = maxHeight * rtMessage.Lines.Length;
         if (totalHeight < rtMessage.ClientSize.Height)
@@ -183,6 +184,7 @@ public sealed class ErrorDialog : Form
     public static DialogResult ShowMessage(String msg)
     {
         // Blocks until a button is pressed; Enter maps to Yes and Escape to No.
-        return new ErrorDialog(msg).ShowDialog();
+        using (ErrorDialog dialog = new ErrorDialog(msg))
+            return dialog.ShowDialog();
     }
 }

@@ -82,7 +82,7 @@ public sealed class FolderPicker : System.Windows.Forms.UserControl {
         this._FolderPathBox.Name = "_FolderPathBox";
         this._FolderPathBox.Size = new System.Drawing.Size(318, 20);
         this._FolderPathBox.TabIndex = 3;
-        this._FolderPathBox.Text = "textBox1";
+        this._FolderPathBox.Text = string.Empty;
         // 
         // _ChooseButton
         // 

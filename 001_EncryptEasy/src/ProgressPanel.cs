@@ -43,7 +43,9 @@ public sealed class ProgressPanel : System.Windows.Forms.UserControl {
     public void ShowProgress(string status, string file, string step, int percentComplete) {
         this._StatusLabel.Text = status;
         this._FileLabel.Text = file;
-        this._StepLabel.Text = PathShortener.ShortenPath(step, this._StepLabel.CreateGraphics(), this._StepLabel.Font, this._StepLabel.ClientSize.Width);
+        using (System.Drawing.Graphics graphics = this._StepLabel.CreateGraphics()) {
+            this._StepLabel.Text = PathShortener.ShortenPath(step, graphics, this._StepLabel.Font, this._StepLabel.ClientSize.Width);
+        }
         this._InstallProgressBar.Value = percentComplete;
     }
     

@@ -518,6 +518,7 @@ namespace Security.UI
                     num2 = (int)Math.Ceiling(sizeF.Height);
                 }
             }
+            graphics.Dispose();
             int num3 = num2 * this.messageTextBox.Lines.Length;
             if (num3 < this.messageTextBox.ClientSize.Height)
             {
@@ -535,7 +536,10 @@ namespace Security.UI
         /// </summary>
         public static DialogResult Show(string message)
         {
-            return new TrialExpiredDialog(message).ShowDialog();
+            using (TrialExpiredDialog dialog = new TrialExpiredDialog(message))
+            {
+                return dialog.ShowDialog();
+            }
         }
 
         private void enterLicenseButton_Click(object sender, EventArgs e)
