@@ -120,8 +120,8 @@ static class Tests
         job.AddFinished(delegate { finished = true; });
         job.Run();
         Check("removed", !Directory.Exists(folder));
-        Check("reported", finished && reports.Count == 5 && reports[4].Id() == 100 && reports[0].Parent() == OperationResult.OK
-            && reports[2].Parent() == OperationResult.CanNotAccessFileShred && reports[4].Parent() == OperationResult.OK);
+        Check("reported", finished && reports.Count == 5 && reports[4].Percent() == 100 && reports[0].Result() == OperationResult.OK
+            && reports[2].Result() == OperationResult.CanNotAccessFileShred && reports[4].Result() == OperationResult.OK);
     }
 
     // The decrypt wizard's folder page: until a folder is chosen its path is empty, so the wizard

@@ -222,7 +222,7 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
     /// <summary>
     /// Progress in percent of the given steps.
     /// </summary>
-    private static Int32 bh(Int32 step, Int32 total)
+    private static Int32 ProgressPercent(Int32 step, Int32 total)
     {
         return total <= 0 ? 0 : Math.Min(100, step * 100 / total);
     }
@@ -418,10 +418,10 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
             {
                 // Gather information
                 if (report == null)
-                    report = new ProgressReport(bh(currentStep, totalSteps), encryptPaths[index], OperationResult.OK, state.Algorithm(), CommandLineActions.Encrypt);
+                    report = new ProgressReport(ProgressPercent(currentStep, totalSteps), encryptPaths[index], OperationResult.OK, state.Algorithm(), CommandLineActions.Encrypt);
                 else
                 {
-                    report.Id(bh(currentStep, totalSteps));
+                    report.Percent(ProgressPercent(currentStep, totalSteps));
                     report.Label(encryptPaths[index]);
                 }
 
@@ -473,7 +473,7 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
                     if (progressHandler != null)
                     {
                         report.Action(CommandLineActions.Encrypt);
-                        report.Id(bh(currentStep, totalSteps));
+                        report.Percent(ProgressPercent(currentStep, totalSteps));
                         progressHandler(this, report);
                     }
                 }
@@ -511,7 +511,7 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
                 currentStep++;
                 if (progressHandler != null)
                 {
-                    report.Id(bh(currentStep, totalSteps));
+                    report.Percent(ProgressPercent(currentStep, totalSteps));
                     progressHandler(this, report);
                 }
 
@@ -525,7 +525,7 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
                 {
                     if (progressHandler != null)
                     {
-                        report.Id(bh(currentStep, totalSteps));
+                        report.Percent(ProgressPercent(currentStep, totalSteps));
                         progressHandler(this, report);
                     }
 
@@ -538,7 +538,7 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
                     currentStep++;
                     if (progressHandler != null)
                     {
-                        report.Id(bh(currentStep, totalSteps));
+                        report.Percent(ProgressPercent(currentStep, totalSteps));
                         progressHandler(this, report);
                     }
                 }
@@ -573,17 +573,17 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
                 if (progressHandler != null)
                 {
                     if (exception is IOException)
-                        report.Parent(OperationResult.CanNotAccessFile);
+                        report.Result(OperationResult.CanNotAccessFile);
                     else
-                        report.Parent(OperationResult.UnknownError);
+                        report.Result(OperationResult.UnknownError);
 
-                    report.Id(bh(currentStep, totalSteps));
+                    report.Percent(ProgressPercent(currentStep, totalSteps));
                     report.Password(exception.Message);
 
                     progressHandler(this, report);
 
                     // Reset result
-                    report.Parent(OperationResult.OK);
+                    report.Result(OperationResult.OK);
                 }
 
                 if (exception is IOException)
@@ -608,7 +608,7 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
 
         if (state.MakeSfx() && encryptedFiles.Count > 0 && state.AllInOne())
         {
-            report.Id(0);
+            report.Percent(0);
 
             if (MoveToArchive(Environment.CurrentDirectory + Path.DirectorySeparatorChar, state.DeleteSourceAfterEncrypt() && Directories.Contains(rootDirectory) ? Path.GetDirectoryName(rootDirectory) : rootDirectory, ref report) != 0)
                 throw new Exception(StringTable.lf(1641062008));
@@ -689,10 +689,10 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
                 Cancel();
 
                 if (report == null)
-                    report = new ProgressReport(bh(currentStep, totalSteps), decryptPaths[index], OperationResult.OK, provider, CommandLineActions.Decrypt);
+                    report = new ProgressReport(ProgressPercent(currentStep, totalSteps), decryptPaths[index], OperationResult.OK, provider, CommandLineActions.Decrypt);
                 else
                 {
-                    report.Id(bh(currentStep, totalSteps));
+                    report.Percent(ProgressPercent(currentStep, totalSteps));
                     report.Label(decryptPaths[index]);
                     report.Provider(provider);
                 }
@@ -737,7 +737,7 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
                             DecryptFile(sourcePath, compressedPath, provider);
 
                             currentStep++;
-                            report.Id(bh(currentStep, totalSteps));
+                            report.Percent(ProgressPercent(currentStep, totalSteps));
                             report.Action(CommandLineActions.Decrypt_2);
 
                             if (progressHandler != null)
@@ -751,7 +751,7 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
                             if (progressHandler != null)
                             {
                                 report.Action(CommandLineActions.Decrypt);
-                                report.Id(bh(currentStep, totalSteps));
+                                report.Percent(ProgressPercent(currentStep, totalSteps));
                                 progressHandler(this, report);
                             }
                         }
@@ -760,7 +760,7 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
                             DecryptFile(sourcePath, destination, provider);
 
                             currentStep += 2;
-                            report.Id(bh(currentStep, totalSteps));
+                            report.Percent(ProgressPercent(currentStep, totalSteps));
 
                             if (progressHandler != null)
                                 progressHandler(this, report);
@@ -803,7 +803,7 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
                     currentStep++;
                     if (progressHandler != null)
                     {
-                        report.Id(bh(currentStep, totalSteps));
+                        report.Percent(ProgressPercent(currentStep, totalSteps));
                         progressHandler(this, report);
                     }
                 }
@@ -820,15 +820,15 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
                 if (progressHandler != null)
                 {
                     if (exception is FileAccessException)
-                        report.Parent(OperationResult.InvalidPassword);
+                        report.Result(OperationResult.InvalidPassword);
                     else if (exception is IOException)
-                        report.Parent(OperationResult.CanNotAccessFile);
+                        report.Result(OperationResult.CanNotAccessFile);
                     else if (exception is UnauthorizedAccessException)
-                        report.Parent(OperationResult.UnauthorizedFileAccess);
+                        report.Result(OperationResult.UnauthorizedFileAccess);
                     else
-                        report.Parent(OperationResult.UnknownError);
+                        report.Result(OperationResult.UnknownError);
 
-                    report.Id(bh(currentStep, totalSteps));
+                    report.Percent(ProgressPercent(currentStep, totalSteps));
                     report.Password(exception.Message);
 
                     progressHandler(this, report);

@@ -1,30 +1,30 @@
 /*
- * Holds an item's number, label and owning OperationResult; each value has a getter and a setter
+ * Holds an item's progress in percent, label and OperationResult; each value has a getter and a setter
  * that share one name and differ only by parameter.
  */
 using EncryptEasy.Common;
 
 public class ItemDetails
 {
-    protected int id;
+    protected int percent;
     protected string label;
-    protected OperationResult parent;
+    protected OperationResult result;
 
-    public ItemDetails(int id, string label, OperationResult parent)
+    public ItemDetails(int percent, string label, OperationResult result)
     {
-        this.id = id;
+        this.percent = percent;
         this.label = label;
-        this.parent = parent;
+        this.result = result;
     }
 
-    public int Id()
+    public int Percent()
     {
-        return id;
+        return percent;
     }
 
-    public void Id(int id)
+    public void Percent(int percent)
     {
-        this.id = id;
+        this.percent = percent;
     }
 
     public string Label()
@@ -37,13 +37,13 @@ public class ItemDetails
         this.label = label;
     }
 
-    public OperationResult Parent()
+    public OperationResult Result()
     {
-        return parent;
+        return result;
     }
 
-    public void Parent(OperationResult parent)
+    public void Result(OperationResult result)
     {
-        this.parent = parent;
+        this.result = result;
     }
 }

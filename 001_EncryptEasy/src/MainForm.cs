@@ -213,7 +213,7 @@ public sealed partial class MainForm : Form
 			return;
 		}
 		ProgressReport report = (ProgressReport)details;
-		progressPanel.ShowProgress(providerNames.GetDisplayName(report.Provider()), report.Action().ToString(), Path.GetFileName(report.Label()), report.Id());
+		progressPanel.ShowProgress(providerNames.GetDisplayName(report.Provider()), report.Action().ToString(), Path.GetFileName(report.Label()), report.Percent());
 	}
 
 	private void OnFinished(object sender, EventArgs e)

@@ -203,15 +203,15 @@ public sealed class ProgressForm : Form
 			BeginInvoke(new ItemCallback(OnItemProcessed), new object[] { sender, details });
 			return;
 		}
-		progressBar.Value = details.Id();
-		allSucceeded &= details.Parent() == OperationResult.OK;
+		progressBar.Value = details.Percent();
+		allSucceeded &= details.Result() == OperationResult.OK;
 		for (int index = 0; index < paths.Count; index++)
 		{
 			if (paths[index] == details.Label())
 			{
 				Graphics graphics = fileListBox.CreateGraphics();
 				string text = PathShortener.ShortenPath((string)fileListBox.Items[index], graphics, fileListBox.Font, (int)(fileListBox.ClientSize.Width * 0.8));
-				string suffix = details.Parent() == OperationResult.OK ? StringTable.Get(1641055754) : StringTable.Get(1641057516) + sender.GetResultMessage(details.Parent());
+				string suffix = details.Result() == OperationResult.OK ? StringTable.Get(1641055754) : StringTable.Get(1641057516) + sender.GetResultMessage(details.Result());
 				while (graphics.MeasureString(text + suffix, fileListBox.Font).Width < fileListBox.ClientSize.Width)
 				{
 					text += StringTable.Get(1641057516);

@@ -13,9 +13,9 @@ public sealed class ProgressReport : ItemDetails
     private string password;
 
 
-    public ProgressReport(int id, string label, OperationResult parent,
+    public ProgressReport(int percent, string label, OperationResult result,
               EncryptionProvider userAlgorithm, CommandLineActions fileFormatConversionAction) :
-                  base(id, label, parent)
+                  base(percent, label, result)
     {
         this.userAlgorithm = userAlgorithm;
         this.fileFormatConversionAction = fileFormatConversionAction;

@@ -116,7 +116,7 @@ public sealed class WizardForm : Form
 			return;
 		}
 		ProgressReport report = details as ProgressReport;
-		progressPanel.ShowProgress(StringTable.Get(1641055852) + providerNames.GetDisplayName(report.Provider()), StringTable.Get(1641055887), Path.GetFileName(report.Label()), report.Id());
+		progressPanel.ShowProgress(StringTable.Get(1641055852) + providerNames.GetDisplayName(report.Provider()), StringTable.Get(1641055887), Path.GetFileName(report.Label()), report.Percent());
 	}
 
 	private void aboutButton_Click(object sender, EventArgs e)
