@@ -35,7 +35,7 @@ static class Tests
         Run("password checksum", PasswordChecksum);
         Run("path shortening", PathShortening);
         Run("shell menu record", ShellMenuRecord);
-        Run("shred job", ShredJob);
+        Run("shred job", ShredJobReports);
         Run("wizard folder", WizardFolder);
         Console.WriteLine(passed + " passed, " + failed + " failed");
         return failed == 0 ? 0 : 1;
@@ -67,7 +67,7 @@ static class Tests
     // and the value stays within nine decimal digits.
     static void PasswordChecksum()
     {
-        EncryptionJob2 job = (EncryptionJob2)FormatterServices.GetUninitializedObject(typeof(EncryptionJob2));
+        EncryptDecryptJob job = (EncryptDecryptJob)FormatterServices.GetUninitializedObject(typeof(EncryptDecryptJob));
         int first = job.ComputeHash("password");
         Check("stable", first == job.ComputeHash("password"));
         Check("differs", first != job.ComputeHash("passwore"));
@@ -104,13 +104,13 @@ static class Tests
     // The progress window's job, given the paths as ProgressForm lists them (contents before their
     // folder): every file is erased, every folder removed, and each item reported with its result.
     // It is built without its constructor, whose licence-data lookup needs the hidden table.
-    static void ShredJob()
+    static void ShredJobReports()
     {
         string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         Directory.CreateDirectory(Path.Combine(folder, "inner"));
         File.WriteAllText(Path.Combine(folder, "inner", "a.txt"), "alpha");
         File.WriteAllText(Path.Combine(folder, "b.txt"), "beta");
-        EncryptionJob job = (EncryptionJob)FormatterServices.GetUninitializedObject(typeof(EncryptionJob));
+        ShredJob job = (ShredJob)FormatterServices.GetUninitializedObject(typeof(ShredJob));
         typeof(EncryptionJobBase).GetField("Encryptor", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(job, new Encryption());
         job.Paths = new List<string> { Path.Combine(folder, "inner", "a.txt"), Path.Combine(folder, "inner"),
             Path.Combine(folder, "missing.txt"), Path.Combine(folder, "b.txt"), folder };

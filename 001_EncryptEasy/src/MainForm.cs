@@ -17,7 +17,7 @@ public sealed partial class MainForm : Form
 	private CommandLineActions action;
 	private ProviderNames providerNames;
 	private Thread workerThread;
-	private EncryptionJob2 job;
+	private EncryptDecryptJob job;
 	private bool isBusy;
 	private IContainer components;
 	private Label label1;
@@ -177,7 +177,7 @@ public sealed partial class MainForm : Form
 		WriteState();
 		CommandLineActions jobAction = action == CommandLineActions.EncryptDialog ? CommandLineActions.Encrypt :
 			action == CommandLineActions.DecryptDialog ? CommandLineActions.Decrypt : CommandLineActions.Auto;
-		job = new EncryptionJob2(paths, (MainFormState)formState.Clone(), textBox1.Text, jobAction, Path.GetDirectoryName(Application.ExecutablePath));
+		job = new EncryptDecryptJob(paths, (MainFormState)formState.Clone(), textBox1.Text, jobAction, Path.GetDirectoryName(Application.ExecutablePath));
 		job.AddProgress(new ItemCallback(OnProgress));
 		job.AddFinished(new EventHandler(OnFinished));
 		isBusy = true;

@@ -19,7 +19,7 @@ public sealed class ProgressForm : Form
 	private Thread workerThread;
 	private bool allSucceeded;
 	private List<string> paths;
-	private EncryptionJob job;
+	private ShredJob job;
 	private OverlayForm overlay;
 
 	public ProgressForm(List<string> selectedPaths)
@@ -177,7 +177,7 @@ public sealed class ProgressForm : Form
 		startButton.Enabled = false;
 		confirmCheckBox.Enabled = false;
 		allSucceeded = true;
-		job = new EncryptionJob(paths);
+		job = new ShredJob(paths);
 		job.AddFinished(new EventHandler(OnFinished));
 		job.AddProgress(new ItemCallback(OnItemProcessed));
 		fileListBox.SelectedIndex = 0;

@@ -14,7 +14,7 @@ public sealed class WizardForm : Form
 	private FolderPasswordPicker passwordPicker;
 	private ProgressPanel progressPanel;
 	private ProviderNames providerNames;
-	private EncryptionJob2 job;
+	private EncryptDecryptJob job;
 	private bool keepOpen;
 	private Thread workerThread;
 	private IContainer components;
@@ -82,7 +82,7 @@ public sealed class WizardForm : Form
 		paths.Add(Environment.CurrentDirectory);
 		MainFormState state = new MainFormState();
 		providerNames = new ProviderNames();
-		job = new EncryptionJob2(paths, state, passwordPicker.GetPath(), CommandLineActions.Decrypt, Path.GetDirectoryName(Application.ExecutablePath), folderPicker.GetPath());
+		job = new EncryptDecryptJob(paths, state, passwordPicker.GetPath(), CommandLineActions.Decrypt, Path.GetDirectoryName(Application.ExecutablePath), folderPicker.GetPath());
 		job.AddProgress(new ItemCallback(OnProgress));
 		job.AddFinished(new EventHandler(OnFinished));
 		workerThread = new Thread(new ThreadStart(job.Run));

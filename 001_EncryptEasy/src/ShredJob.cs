@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using System.IO;
 using System.Runtime.CompilerServices;
 
-public sealed class EncryptionJob : EncryptionJobBase
+public sealed class ShredJob : EncryptionJobBase
 {
 	private ItemCallback progressHandler;
 	private EventHandler finishedHandler;
 	public List<string> Paths;
 
-	public EncryptionJob(List<string> paths) : base(paths)
+	public ShredJob(List<string> paths) : base(paths)
 	{
 		Paths = new List<string>(paths);
 	}

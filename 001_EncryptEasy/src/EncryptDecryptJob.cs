@@ -13,7 +13,7 @@ using EncryptEasy.Common;
 /// <summary>
 /// Handles encrypt and decrypt file actions.
 /// </summary>
-public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
+public sealed class EncryptDecryptJob : EncryptionJobBase, IDisposable
 {
     #region Variables
 
@@ -46,13 +46,13 @@ public sealed class EncryptionJob2 : EncryptionJobBase, IDisposable
 
     #region Constructors
 
-    public EncryptionJob2(List<String> paths, MainFormState formState, String filePassword, CommandLineActions requestedAction, String toolFolder)
+    public EncryptDecryptJob(List<String> paths, MainFormState formState, String filePassword, CommandLineActions requestedAction, String toolFolder)
         : this(paths, formState, filePassword, requestedAction, toolFolder, null)
     {
 
     }
 
-    public EncryptionJob2(List<String> paths, MainFormState formState, String filePassword, CommandLineActions requestedAction, String toolFolder, String targetFolder)
+    public EncryptDecryptJob(List<String> paths, MainFormState formState, String filePassword, CommandLineActions requestedAction, String toolFolder, String targetFolder)
         : base(paths)
     {
         state = formState;
