@@ -41,13 +41,13 @@ static class Tests
         return failed == 0 ? 0 : 1;
     }
 
-    // A new state deletes sources after both operations and uses provider 4; a clone keeps every
+    // A new state deletes sources after both operations and uses AES; a clone keeps every
     // option and is edited apart from the original.
     static void MainFormStateCopies()
     {
         MainFormState state = new MainFormState();
         Check("defaults", state.ShowOptions() && state.DeleteSourceAfterEncrypt() && state.DeleteSourceAfterDecrypt()
-            && !state.MakeSfx() && state.Algorithm() == (EncryptionProvider)4 && state.Password() == string.Empty);
+            && !state.MakeSfx() && state.Algorithm() == EncryptionProvider.AES && state.Password() == string.Empty);
         state.MakeSfx(true);
         state.AllInOne(true);
         state.UseCompression(true);

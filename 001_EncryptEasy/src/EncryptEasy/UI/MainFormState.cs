@@ -29,10 +29,7 @@ namespace EncryptEasy.UI
         private bool useCompression;
         private bool deleteSourceE = true;
         private bool deleteSourceD = true;
-        /// <summary>
-        /// The default algorithm is given by its underlying value 4 rather than by a member name.
-        /// </summary>
-        private EncryptionProvider algorithm = (EncryptionProvider)4;
+        private EncryptionProvider algorithm = EncryptionProvider.AES;
         private string password = String.Empty;
         /// <summary>
         /// Starts as (0, 0) until a position is stored.
