@@ -20,7 +20,7 @@ public sealed class FolderPasswordPicker : UserControl
 	public FolderPasswordPicker()
 	{
 		this.InitializeComponent();
-		this.pictureBox1.Image = (Image)AppResources.GetAlternateIcon().ToBitmap();
+		this.pictureBox1.Image = AppResources.GetAlternateIcon().ToBitmap();
 	}
 
 	[MethodImplAttribute(MethodImplOptions.Synchronized)]
