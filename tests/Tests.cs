@@ -1,6 +1,6 @@
 /*
  * The project's tests: a plain console runner, built against bin/EncryptEasy.exe by tests/run.sh.
- * Every job that starts from DiagnosticLog.Main first reads a hidden StringTable text whose table
+ * Every job that starts from Program.Main first reads a hidden StringTable text whose table
  * is not in the project, so these tests reach the rules the jobs rest on directly.
  */
 using System;

@@ -204,7 +204,7 @@ public sealed class EncryptDecryptJob : EncryptionJobBase, IDisposable
             // Log exception
             try
             {
-                DiagnosticLog.ErrorHandler.WriteError(exception);
+                Program.ErrorHandler.WriteError(exception);
             }
             catch { }
 

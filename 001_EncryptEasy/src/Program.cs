@@ -16,7 +16,7 @@ using ShellMenuData;
 using EncryptEasy.Common;
 using KellermanSoftware.EncryptionLibrary;
 
-static class DiagnosticLog
+static class Program
 {
     /// <summary>
     /// Assigned only on the licence path; it stays null when a help or prompt switch is handled.
