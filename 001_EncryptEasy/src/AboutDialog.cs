@@ -16,7 +16,7 @@ public sealed class AboutDialog : System.Windows.Forms.Form {
     
     public AboutDialog() {
         this.InitializeComponent();
-        this._VersionLabel.Text = ResourceStrings2.GetAboutMessage();
+        this._VersionLabel.Text = SetupStrings.GetAboutMessage();
         this._ProjectURLLink.Text = ResourceStrings.GetSiteText();
         this._ProjectURLLink.Links[0].LinkData = ResourceStrings.GetSiteText();
         this._CopyrightLink.Text = ResourceStrings.GetSupportText();

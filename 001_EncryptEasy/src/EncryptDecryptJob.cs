@@ -590,7 +590,7 @@ public sealed class EncryptDecryptJob : EncryptionJobBase, IDisposable
                 {
                     if (!ignoreErrors)
                     {
-                        DialogResult answer = ErrorDialog.ShowMessage(ResourceStrings2.GetText02().Replace(StringTable.lf(1641062035), exception.Message));
+                        DialogResult answer = ErrorDialog.ShowMessage(SetupStrings.GetText02().Replace(StringTable.lf(1641062035), exception.Message));
 
                         ignoreErrors = (answer == DialogResult.Ignore);
 
@@ -706,7 +706,7 @@ public sealed class EncryptDecryptJob : EncryptionJobBase, IDisposable
                 if (progressHandler != null)
                     progressHandler(this, report);
 
-                String question = ResourceStrings2.GetText06().Replace(StringTable.lf(1641062031), Path.GetFileName(destination));
+                String question = SetupStrings.GetText06().Replace(StringTable.lf(1641062031), Path.GetFileName(destination));
 
                 Boolean exists = System.IO.File.Exists(destination);
                 Boolean overwrite = !exists || MessageBox.Show(question, StringTable.lf(1641062072), MessageBoxButtons.YesNo) != DialogResult.No;
@@ -845,7 +845,7 @@ public sealed class EncryptDecryptJob : EncryptionJobBase, IDisposable
                     {
                         Cancel();
 
-                        answer = ErrorDialog.ShowMessage(ResourceStrings2.GetText08());
+                        answer = ErrorDialog.ShowMessage(SetupStrings.GetText08());
                     }
                     catch (FileShredException) { }
 
@@ -862,7 +862,7 @@ public sealed class EncryptDecryptJob : EncryptionJobBase, IDisposable
                     if (ignoreAccessErrors)
                         continue;
 
-                    answer = ErrorDialog.ShowMessage(ResourceStrings2.GetText02().Replace(StringTable.lf(1641062035), exception.Message));
+                    answer = ErrorDialog.ShowMessage(SetupStrings.GetText02().Replace(StringTable.lf(1641062035), exception.Message));
 
                     ignoreAccessErrors = (answer == DialogResult.Ignore);
 
@@ -873,9 +873,9 @@ public sealed class EncryptDecryptJob : EncryptionJobBase, IDisposable
                 }
 
                 if (exception is UnauthorizedAccessException)
-                    MessageBox.Show(ResourceStrings2.GetText19(), StringTable.lf(1641062109), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show(SetupStrings.GetText19(), StringTable.lf(1641062109), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 else
-                    MessageBox.Show(ResourceStrings2.GetText20().Replace(StringTable.lf(1641062035), exception.Message), StringTable.lf(1641062109), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show(SetupStrings.GetText20().Replace(StringTable.lf(1641062035), exception.Message), StringTable.lf(1641062109), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 
                 throw exception;
             }
@@ -1042,7 +1042,7 @@ public sealed class EncryptDecryptJob : EncryptionJobBase, IDisposable
                     if (progressHandler != null)
                     {
                         ProgressReport report = new ProgressReport(0, s, OperationResult.CanNotDeleteDirectory, EncryptionProvider.Rijndael, CommandLineActions.Delete_Directory);
-                        report.Password(ResourceStrings2.GetText04().Replace(StringTable.lf(1641062392), s));
+                        report.Password(SetupStrings.GetText04().Replace(StringTable.lf(1641062392), s));
 
                         progressHandler(this, report);
                     }

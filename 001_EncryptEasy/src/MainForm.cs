@@ -166,7 +166,7 @@ public sealed partial class MainForm : Form
 		}
 		if (paths == null || paths.Count == 0)
 		{
-			MessageBox.Show(ResourceStrings2.GetText12(), Application.ProductName);
+			MessageBox.Show(SetupStrings.GetText12(), Application.ProductName);
 			return;
 		}
 		if (textBox1.Text.Length == 0 || (action != CommandLineActions.DecryptDialog && textBox1.Text != textBox2.Text))

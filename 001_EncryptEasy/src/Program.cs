@@ -62,8 +62,8 @@ static class Program
                                                LocalizedStrings.GetSecondaryText(), LocalizedStrings.GetPrimaryText());
                 // A failed check ends Main with no window; the delegate lets the licence code open
                 // the registration page.
-                if (!License.CheckLicense(ResourceStrings2.GetText18(), ResourceStrings2.GetText17(), ResourceStrings2.GetText21(),
-                                          ResourceStrings2.GetText09(), new ShowRegistrationPageDelegate(ProcessLauncher.OpenReadme)))
+                if (!License.CheckLicense(SetupStrings.GetText18(), SetupStrings.GetText17(), SetupStrings.GetText21(),
+                                          SetupStrings.GetText09(), new ShowRegistrationPageDelegate(ProcessLauncher.OpenReadme)))
                 {
                     return;
                 }
@@ -87,7 +87,7 @@ static class Program
                             }
                             else
                             {
-                                MessageBox.Show(smdr.Action == CommandLineActions.EncryptDialog ? ResourceStrings2.GetText05() : ResourceStrings2.GetText07());
+                                MessageBox.Show(smdr.Action == CommandLineActions.EncryptDialog ? SetupStrings.GetText05() : SetupStrings.GetText07());
                             }
 
                             break;

@@ -171,7 +171,7 @@ public sealed class ProgressForm : Form
 	{
 		if (fileListBox.Items.Count == 0)
 		{
-			MessageBox.Show(ResourceStrings2.GetText12(), StringTable.Get(1641057550), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+			MessageBox.Show(SetupStrings.GetText12(), StringTable.Get(1641057550), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 			return;
 		}
 		startButton.Enabled = false;
@@ -236,7 +236,7 @@ public sealed class ProgressForm : Form
 			BeginInvoke(new EventHandler(OnFinished), new object[] { sender, e });
 			return;
 		}
-		string message = allSucceeded ? ResourceStrings2.GetText01() : ResourceStrings2.GetText10();
+		string message = allSucceeded ? SetupStrings.GetText01() : SetupStrings.GetText10();
 		MessageBox.Show(message, ProductName);
 		fileListBox.SelectedIndex = -1;
 		overlay.Close();

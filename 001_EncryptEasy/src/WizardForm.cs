@@ -67,7 +67,7 @@ public sealed class WizardForm : Form
 
 	private void cancelButton_Click(object sender, EventArgs e)
 	{
-		MessageBox.Show(ResourceStrings2.GetText16(), StringTable.Get(1641057616), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+		MessageBox.Show(SetupStrings.GetText16(), StringTable.Get(1641057616), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 		Close();
 	}
 
@@ -91,7 +91,7 @@ public sealed class WizardForm : Form
 
 	private void progressPanel_CancelRequested(object sender, EventArgs e)
 	{
-		MessageBox.Show(ResourceStrings2.GetText16(), StringTable.Get(1641057616), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+		MessageBox.Show(SetupStrings.GetText16(), StringTable.Get(1641057616), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 		Close();
 	}
 

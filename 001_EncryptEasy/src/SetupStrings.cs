@@ -1,17 +1,17 @@
 [System.Diagnostics.DebuggerNonUserCodeAttribute()]
 [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "2.0.0.0")]
-internal sealed class ResourceStrings2 {
+internal sealed class SetupStrings {
     
     private static System.Resources.ResourceManager resourceMan;
     
     private static System.Globalization.CultureInfo resourceCulture;
     
-    internal ResourceStrings2() {
+    internal SetupStrings() {
     }
     
     internal static System.Resources.ResourceManager GetResourceManager() {
         if (object.ReferenceEquals(resourceMan, null)) {
-            System.Resources.ResourceManager temp = new System.Resources.ResourceManager("Encrypt.Setup.Strings", typeof(ResourceStrings2).Assembly);
+            System.Resources.ResourceManager temp = new System.Resources.ResourceManager("Encrypt.Setup.Strings", typeof(SetupStrings).Assembly);
             resourceMan = temp;
         }
         return resourceMan;
