@@ -138,7 +138,7 @@ public sealed class EncryptDecryptJob : EncryptionJobBase, IDisposable
 
     /// <summary>
     /// Starts the encrypt and decrypt action.
-    /// Must be called directly after creating the TaskObject.
+    /// Must be called directly after creating the job.
     /// </summary>
     public void Run()
     {
